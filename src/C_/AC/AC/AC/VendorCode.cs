@@ -1,0 +1,7 @@
+namespace AC
+{
+    class VendorCode
+    {
+        public const string Code = "YOUR_HASP_VENDOR_CODE";
+    }
+}
