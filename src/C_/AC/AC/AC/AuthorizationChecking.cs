@@ -20,8 +20,7 @@ namespace AC
         /// <returns></returns>
         public static string GetLicenseType()
         {
-            string type = RegClass.GetDogTypeInfo();
-            return type;
+            return RegClass.GetDogTypeInfo();
         }
 
         /// <summary>
